@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class PackageCatcher : MonoBehaviour {
+
+	GameObject bSpawn;
+
+	public PackageCatcher(){}
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// A Package-tagged entry is matched but nothing happens.
+	/// </summary>
+	void OnTriggerEnter(Collider col){
+		if (col.gameObject.tag == "Package"){
+
+		}
+	}
+}
