@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class BoatCounter : MonoBehaviour {
+
+	public BoatCounter(){}
+
+	/// <summary>
+	/// Counts every boat that passes, the last one included.
+	/// </summary>
+	void OnTriggerEnter(Collider col){
+		if (col.gameObject.tag == "Boat" || col.gameObject.tag == "LastBoat")
+		{
+			GameObject.FindWithTag("MainCamera").GetComponent<GameSceneGUI>().boatCounter++;
+		}
+	}
+}
