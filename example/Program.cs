@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 // and the names of the sprites shown. Application.Quit or the end of input ends the run.
 Scenes.Start("MenuScene");
 Print();
-for (string line; !Engine.quit && (line = Console.ReadLine()) != null; ) {
+for (string line; !Engine.Quit && (line = Console.ReadLine()) != null; ) {
 	string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	if (w.Length == 3 && w[0] == "tap") Scenes.Tap(float.Parse(w[1]), float.Parse(w[2]));
 	else if (w.Length == 2 && w[0] == "tap" && GameObject.Find(w[1])) Scenes.Tap(w[1]);

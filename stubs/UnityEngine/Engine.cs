@@ -10,7 +10,7 @@ namespace UnityEngine {
 	public static class Engine {
 		public static Action<string> Build;
 		public static string Scene;
-		public static bool quit;
+		public static bool Quit;
 		internal static string next;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<(MonoBehaviour owner, Coroutine c)> routines = new List<(MonoBehaviour, Coroutine)>();

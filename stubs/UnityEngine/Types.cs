@@ -71,7 +71,7 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static void LoadLevel(string name) { Engine.next = name; }
-		public static void Quit() { Engine.quit = true; }
+		public static void Quit() { Engine.Quit = true; }
 	}
 
 	// Kept in memory for the run.
