@@ -41,7 +41,7 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			var waiting = routines.ToList();
 			var scripts = Object.FindObjectsOfType<MonoBehaviour>();
-			foreach (MonoBehaviour b in scripts.Where(b => b.enabled && !b.started)) {
+			foreach (MonoBehaviour b in scripts.Where(b => b && b.enabled && !b.started)) {
 				b.started = true;
 				if (b.Call("Start") is IEnumerator routine) b.StartCoroutine(routine);
 			}

@@ -74,8 +74,8 @@ namespace UnityEngine {
 		public static GameObject FindWithTag(string tag) { return Engine.objects.Find(o => o && o.tag == tag); }
 
 		// Every script on the object gets the message, private methods too; none logs an error.
-		public void SendMessage(string message, object value = null) {
-			if (components.OfType<MonoBehaviour>().ToList().Count(b => b.Call(message, value) != MonoBehaviour.None) == 0)
+		public void SendMessage(string message) {
+			if (components.OfType<MonoBehaviour>().ToList().Count(b => b.Call(message) != MonoBehaviour.None) == 0)
 				Debug.LogError("SendMessage " + message + " has no receiver!");
 		}
 	}

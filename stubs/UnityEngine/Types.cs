@@ -27,9 +27,7 @@ namespace UnityEngine {
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Math.Clamp(t, 0, 1); }
 	}
 
-	public struct Quaternion {
-		public static Quaternion identity { get { return new Quaternion(); } }
-	}
+	public struct Quaternion {}
 
 	public struct Color {
 		public float r, g, b, a;
