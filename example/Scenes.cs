@@ -50,6 +50,7 @@ public static class Scenes {
 
 	static void Menu() {
 		MenuGUI gui = MainCamera().AddComponent<MenuGUI>();
+		Sea();
 		Obj("analytics", 0, 0).AddComponent<GoogleAnalytics>();
 		Plane();
 		gui.score = Text("score");
@@ -78,6 +79,7 @@ public static class Scenes {
 
 	static void Tutorial() {
 		GameSceneGUITutorial gui = MainCamera().AddComponent<GameSceneGUITutorial>();
+		Sea();
 		Plane();
 		gui.scoreText = Text("score");
 		gui.dropsLeftText = Text("drops_left");
@@ -104,6 +106,7 @@ public static class Scenes {
 
 	static void Game() {
 		GameSceneGUI gui = MainCamera().AddComponent<GameSceneGUI>();
+		Sea();
 		Plane();
 		plane.AddComponent<PlaneMovement>().pointB = new Vector3(2, 22);
 		gui.scoreText = Text("score");
@@ -129,7 +132,6 @@ public static class Scenes {
 	static GameObject MainCamera() {
 		GameObject o = Obj("MainCamera", 0, 15, null, "MainCamera");
 		o.AddComponent<Camera>().orthographicSize = 10;
-		Sea();
 		return o;
 	}
 
