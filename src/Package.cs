@@ -18,7 +18,7 @@ public class Package : MonoBehaviour {
 			GameObject.FindWithTag("MainCamera").SendMessage("CloseArms");
 		} 
 		
-		if (col.gameObject.tag == "PackageCatcher"){
+		if (col.gameObject.tag == "PackageCatcher" && broken == false){
 			GameObject.FindWithTag("MainCamera").SendMessage("ThudSound");
 			// Untagging stops the eater from counting a landed crate as a splash and removes it
 			// from Package lookups.
@@ -31,9 +31,8 @@ public class Package : MonoBehaviour {
 
 		}
 
-		// A smash costs a miss and resets the streak every time this trigger is entered, not only
-		// the first.
-		if (col.gameObject.tag == "PackageExploder"){
+		// A smash costs a miss and resets the streak once per crate; a smashed crate is not caught.
+		if (col.gameObject.tag == "PackageExploder" && broken == false){
 
 
 			int lifetimeExploded = PlayerPrefs.GetInt("LifetimeExploded");

@@ -175,6 +175,15 @@ public class GameTests {
 		Assert.Equal(1, PlayerPrefs.GetInt("LifetimeSplashed"));
 		Assert.Equal(1, Game.missesLeft);
 		Assert.Contains("Sound: splash", log.ToString());
+		// The first boat is skipped; the crate bounced off the second's edge falls on through that
+		// boat: one more smash and one more miss, and no catch.
+		Scenes.Start("GameScene");
+		Scenes.Wait(3.3f);
+		Scenes.Tap(0, 0);
+		Scenes.Wait(3);
+		Assert.Equal(2, PlayerPrefs.GetInt("LifetimeExploded"));
+		Assert.Equal(1, Game.missesLeft);
+		Assert.Equal("Packages Caught: 0", Label("score").text);
 	}
 
 	[Fact]
