@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class BoatCounter : MonoBehaviour {
 
-	public BoatCounter(){}
-
 	/// <summary>
 	/// Counts every boat that passes, the last one included.
 	/// </summary>

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class BoatCounterTutorial : MonoBehaviour {
 
-	public BoatCounterTutorial(){}
-
 	/// <summary>
 	/// Counts every boat that passes, whether normal or marked as missed.
 	/// </summary>

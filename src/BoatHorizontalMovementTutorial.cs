@@ -5,8 +5,6 @@ public class BoatHorizontalMovementTutorial : MonoBehaviour {
 
 	public float boatSpeed;
 
-	public BoatHorizontalMovementTutorial(){}
-
 	// Use this for initialization
 	void Start () {
 	

@@ -12,8 +12,6 @@ public class BoatSpawnerTutorial : MonoBehaviour {
 
 	private int boatsSpawned;
 
-	public BoatSpawnerTutorial(){}
-	
 
 	/// <summary>
 	/// The first boat spawns immediately, and later boats follow every 3 seconds.

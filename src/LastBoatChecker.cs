@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class LastBoatChecker : MonoBehaviour {
 
-	public LastBoatChecker(){}
-
 	void OnTriggerEnter(Collider col){
 		if (col.gameObject.tag == "LastBoat"){
 			GameObject.FindWithTag("MainCamera").GetComponent<GameSceneGUI>().lastBoatBool = true;

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class MenuWaveAnimation : MonoBehaviour {
 
-	public MenuWaveAnimation(){}
-
 	// Use this for initialization
 	void Start () {
 	

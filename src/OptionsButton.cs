@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class OptionsButton : MonoBehaviour {
 	
-	public OptionsButton(){}
-	
 	// Use this for initialization
 	void Start () {
 		

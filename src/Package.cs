@@ -5,8 +5,6 @@ public class Package : MonoBehaviour {
 	public bool dropped;
 	public bool broken;
 
-	public Package(){}
-
 	/// <summary>
 	/// One trigger can match several tags below; each check is independent, so order matters only
 	/// for side effects.

@@ -4,8 +4,6 @@ public class PackageCatcher : MonoBehaviour {
 
 	GameObject bSpawn;
 
-	public PackageCatcher(){}
-
 	// Use this for initialization
 	void Start () {
 	}

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class PackageEater : MonoBehaviour {
 	
-	public PackageEater(){}
-	
 	// Use this for initialization
 	void Start () {
 		

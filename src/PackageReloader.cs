@@ -4,8 +4,6 @@ public class PackageReloader : MonoBehaviour {
 	
 	public PlaneControl planeControl;
 
-	public PackageReloader(){}
-	
 	// Use this for initialization
 	void Start () {
 		

@@ -8,8 +8,6 @@ public class PlaneControl : MonoBehaviour {
 	public int packagesCaught;
 	public bool packageReady;
 
-	public PlaneControl(){}
-
 	// Use this for initialization
 	void Start () {
 

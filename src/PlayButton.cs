@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PlayButton : MonoBehaviour {
 
-	public PlayButton(){}
-
 	// Use this for initialization
 	void Start () {
 	

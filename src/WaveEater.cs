@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class WaveEater : MonoBehaviour {
 	
-	public WaveEater(){}
-	
 	// Use this for initialization
 	void Start () {
 

@@ -7,8 +7,6 @@ public class WaveSpawn : MonoBehaviour {
 	public GameObject wave1;
 	public GameObject wave_background;
 
-	public WaveSpawn(){}
-
 	// Use this for initialization
 	void Start () {
 
