@@ -20,7 +20,7 @@ public class MenuGUI : MonoBehaviour {
 	public GameObject gameCenterIcon;
 	bool signedIn = false;
 
-	//Package relatd
+	//Package related
 	public GameObject arm_open;
 	public GameObject arm_closed;
 	public GameObject package;
@@ -294,37 +294,37 @@ public class MenuGUI : MonoBehaviour {
 	void GameModeInfinite(){
 		PlayerPrefs.SetInt("GameMode", 0);
 		score.text = "High Score: "+PlayerPrefs.GetInt("HighScore");
-		modeInfinite.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1, 1, 1);
-		mode25.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 5.0f/10);
-		mode50.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1, 1, 5.0f/10);
-		mode100.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 5.0f/10);
+		modeInfinite.GetComponent<SpriteRenderer>().color = Color.white;
+		mode25.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode50.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode100.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
 	}
 
 	void GameMode25(){
 		PlayerPrefs.SetInt("GameMode", 25);
 		score.text = "High Score: "+PlayerPrefs.GetInt("HighScore25") + " / 25";
-		modeInfinite.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1, 1, 5.0f/10);
-		mode25.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
-		mode50.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1, 1, 5.0f/10);
-		mode100.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 5.0f/10);
+		modeInfinite.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode25.GetComponent<SpriteRenderer>().color = Color.white;
+		mode50.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode100.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
 	}
 
 	void GameMode50(){
 		PlayerPrefs.SetInt("GameMode", 50);
 		score.text = "High Score: "+PlayerPrefs.GetInt("HighScore50") + " / 50";
-		modeInfinite.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1, 1, 5.0f/10);
-		mode25.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 5.0f/10);
-		mode50.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
-		mode100.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 5.0f/10);
+		modeInfinite.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode25.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode50.GetComponent<SpriteRenderer>().color = Color.white;
+		mode100.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
 	}
 
 	void GameMode100(){
 		PlayerPrefs.SetInt("GameMode", 100);
 		score.text = "High Score: "+PlayerPrefs.GetInt("HighScore100") + " / 100";
-		modeInfinite.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1, 1, 5.0f/10);
-		mode25.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 5.0f/10);
-		mode50.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 5.0f/10);
-		mode100.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+		modeInfinite.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode25.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode50.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+		mode100.GetComponent<SpriteRenderer>().color = Color.white;
 	}
 
 	/// <summary>
@@ -403,10 +403,10 @@ public class MenuGUI : MonoBehaviour {
 	/// </summary>
 	IEnumerator ResizeButton (GameObject mObject){
 		
-		Vector3 originalTrans = mObject.transform.localScale;
+		Vector3 originalScale = mObject.transform.localScale;
 		mObject.transform.localScale *= 0.9f;
 		yield return new WaitForSeconds(0.2f);
-		mObject.transform.localScale = originalTrans;
+		mObject.transform.localScale = originalScale;
 	}
 
 	private void serviceNotReadyHandler (string error) {

@@ -32,6 +32,7 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
 	}
 
 	public static class Random {
@@ -92,7 +93,7 @@ namespace UnityEngine {
 	}
 
 	public class SpriteRenderer : Behaviour {
-		public Color color = new Color(1, 1, 1, 1);
+		public Color color = Color.white;
 	}
 
 	public class AudioClip : Object {}
