@@ -98,7 +98,7 @@ public class GameSceneGUITutorial : MonoBehaviour {
 		
 		packagesCaught = 0;
 		
-		scoreText.text = "Packages Caught: " + "0";
+		scoreText.text = "Packages Caught: 0";
 		
 		boatCounter = 0;
 		packagesDropped = 0;
@@ -204,10 +204,10 @@ public class GameSceneGUITutorial : MonoBehaviour {
 	
 		// Integer Random.Range excludes the maximum, so every index is valid; an empty array makes
 		// indexing fail.
-		GameObject cloudClone = (GameObject)cloudArray[Random.Range(0, cloudArray.Length)];
-		Transform clonePoint = (Transform)cloudSpawns[Random.Range(0, cloudSpawns.Length)];
-		GameObject gameObj = (GameObject)Instantiate(cloudClone, clonePoint.position, clonePoint.rotation);
-		gameObj.transform.parent = GameObject.FindWithTag ("CloudHolder").transform;
+		GameObject cloud = cloudArray[Random.Range(0, cloudArray.Length)];
+		Transform cloudSpawn = cloudSpawns[Random.Range(0, cloudSpawns.Length)];
+		GameObject cloudClone = (GameObject)Instantiate(cloud, cloudSpawn.position, cloudSpawn.rotation);
+		cloudClone.transform.parent = GameObject.FindWithTag ("CloudHolder").transform;
 	
 	}
 	

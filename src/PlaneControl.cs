@@ -21,7 +21,7 @@ public class PlaneControl : MonoBehaviour {
 		// Only the first touch counts, and only on the frame it begins.
 		if (Input.touchCount > 0 ){
 			if (Input.GetTouch(0).phase == TouchPhase.Began && packageReady){
-			GameObject clone = (GameObject)Instantiate(package, packageSpawner.position, packageSpawner.rotation);
+			Instantiate(package, packageSpawner.position, packageSpawner.rotation);
 			packageReady = false;
 			}
 		}

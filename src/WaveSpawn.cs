@@ -26,7 +26,7 @@ public class WaveSpawn : MonoBehaviour {
 	}
 
 	void SpawnBackgroundWave(){
-		GameObject clone = (GameObject)Instantiate(wave_background, wave_background_spawn.position, wave_background_spawn.rotation);
+		Instantiate(wave_background, wave_background_spawn.position, wave_background_spawn.rotation);
 	}
 
 }
